@@ -22,8 +22,6 @@ public class BaseModeleEdition : SerializableObject, ICapaciteEdition, ICapacite
         _canEditMasse = capaciteModele.CanEditMasse;
         _canEditPonctuelle = capaciteModele.CanEditPonctuelle;
         _canEditRelance = capaciteModele.CanEditRelance;
-        // CanSuiviReponse is neither serialized nor deserialized below, so after a round trip it
-        // keeps its default false.
         CanSuiviReponse = capaciteModele.CanSuiviReponse;
         _showInList = capaciteModele.ShowInList;
         _classType = capaciteModele.ClassType;
@@ -79,6 +77,7 @@ public class BaseModeleEdition : SerializableObject, ICapaciteEdition, ICapacite
         _canEditMasse = reader.ReadBoolean();
         _canEditPonctuelle = reader.ReadBoolean();
         _canEditRelance = reader.ReadBoolean();
+        CanSuiviReponse = reader.ReadBoolean();
         _showInList = reader.ReadBoolean();
         _classType = reader.ReadOptimizedType();
     }
@@ -96,6 +95,7 @@ public class BaseModeleEdition : SerializableObject, ICapaciteEdition, ICapacite
         writer.Write(_canEditMasse);
         writer.Write(_canEditPonctuelle);
         writer.Write(_canEditRelance);
+        writer.Write(CanSuiviReponse);
         writer.Write(_showInList);
         writer.WriteOptimized(_classType);
     }
