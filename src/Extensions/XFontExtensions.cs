@@ -12,7 +12,7 @@ namespace GallaTor.Extensions
 		{
 			ArgumentNullException.ThrowIfNull(ft);
 			// Unicode encoding so that accented French text renders in the PDF.
-			return new XFont(ft.Name, ft.SizeInPoints, ft.Style, new XPdfFontOptions(PdfFontEncoding.Unicode));
+			return new XFont(ft.Name, ft.SizeInPoints, (XFontStyleEx)ft.Style, new XPdfFontOptions(PdfFontEncoding.Unicode));
 		}
 	}
 }

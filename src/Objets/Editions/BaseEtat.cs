@@ -10,7 +10,6 @@ using System.Runtime.CompilerServices;
 using GallaTor.Extensions;
 using GallaTor.UI.Core;
 using PdfSharp.Drawing;
-using GallaTor.Legacy.Core.Exceptions;
 using PdfSharp.Pdf;
 using System.IO.Abstractions;
 
