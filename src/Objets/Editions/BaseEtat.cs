@@ -2107,7 +2107,9 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 			case EtatPrintType.Pdf:
 			{
 				// Mimic the behavior of GDI+ output: the point is the top left corner of the text.
-				var pageArea = new RectangleF(point.X, point.Y, _pdfGraphics.PageSize.ToSizeF().Width - point.X, _pdfGraphics.PageSize.ToSizeF().Height - point.Y);
+				// The page size, in points, is expressed in the report's units.
+				var pageSize = _pdfGraphics.PageSize.ToSizeF();
+				var pageArea = new RectangleF(point.X, point.Y, pageSize.Width * _pHelper.DpiResolution / 72f - point.X, pageSize.Height * _pHelper.DpiResolution / 72f - point.Y);
 				DrawStringForPdf(text, font, brush, pageArea, TxtAlignTopLeft);
 				break;
 			}
@@ -2167,7 +2169,9 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 			case EtatPrintType.Pdf:
 			{
 				// Mimic the behavior of GDI+ output: the point is the top left corner of the text.
-				var pageArea = new RectangleF(point.X, point.Y, _pdfGraphics.PageSize.ToSizeF().Width - point.X, _pdfGraphics.PageSize.ToSizeF().Height - point.Y);
+				// The page size, in points, is expressed in the report's units.
+				var pageSize = _pdfGraphics.PageSize.ToSizeF();
+				var pageArea = new RectangleF(point.X, point.Y, pageSize.Width * _pHelper.DpiResolution / 72f - point.X, pageSize.Height * _pHelper.DpiResolution / 72f - point.Y);
 				DrawStringForPdf(text, font, brush, pageArea, format);
 				break;
 			}
@@ -3486,9 +3490,10 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	/// </summary>
 	protected internal void InnerImprimer()
 	{
-		// InnerImprimer always prints through GDI, whatever PrintType was left set to by an
-		// earlier PDF export.
+		// InnerImprimer always prints through GDI to the printer, whatever PrintType and print
+		// controller were left set to by an earlier PDF export.
 		PrintType = EtatPrintType.Gdi;
+		Document.PrintController = new StandardPrintController();
 		// Each copy is a separate Print call. The data is validated again before every copy, and a
 		// cancelled run stops the remaining copies.
 		for (var copieIndex = 1; copieIndex <= NombreCopies; copieIndex++)
