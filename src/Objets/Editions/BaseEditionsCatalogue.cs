@@ -163,7 +163,7 @@ namespace GallaTor.Objets.Editions
                 // A missing code is reported to the user and the method returns null instead of
                 // throwing, so callers must handle a null result.
                 PromptUser.MessageCritical(GallaTor.Objets.Editions.CB_Objets_Editions.BaseEditionsCatalogue_GetEdition_ModelNotFound_Titel,
-                    GallaTor.Objets.Editions.CB_Objets_Editions.BaseEditionsCatalogue_GetEdition_ModelNotFound_Message.ToFormatInvariant(idEdition));
+                    GallaTor.Objets.Editions.CB_Objets_Editions.BaseEditionsCatalogue_GetEdition_ModelNotFound_Message.ToFormatInvariant(AssemblyFullName, idEdition));
                 return default;
             }
         }

@@ -189,8 +189,7 @@ public abstract class BaseEtatDocument<TEntity>(IServiceProvider services, int n
         }
 
         SetState(DocumentState.Closed);
-        // Raises the opened event rather than a closed one after closing.
-        OnDocumentOpened(EventArgs.Empty);
+        OnDocumentClosed(EventArgs.Empty);
     }
 
     protected override void OnDocumentOpening(EventArgs e)

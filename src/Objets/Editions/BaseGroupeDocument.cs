@@ -22,6 +22,21 @@ public abstract class BaseGroupeDocument<TEntity> : ICapaciteGroupeDocument wher
 
     #endregion
 
+    #region Constructeurs
+
+    /// <summary>
+    /// Groupe sans document, d'un nouvel identifiant, suivant le comportement de suivi donné.
+    /// </summary>
+    /// <param name="comportementSuivi">Le comportement de suivi des réponses du groupe.</param>
+    protected BaseGroupeDocument(SuiviBehaviour comportementSuivi)
+    {
+        Documents = new DocumentDictionary<TEntity>();
+        GroupId = Guid.NewGuid();
+        ComportementSuivi = comportementSuivi;
+    }
+
+    #endregion
+
     #region Propriétés abstraites
 
     public abstract int CodeModele { get; }

@@ -12,7 +12,7 @@ namespace GallaTor.Objets.Editions;
 /// Represente une base de publipostage type pour les editions
 /// </summary>
 /// <typeparam name="TEntity">Le type de chaque element de la base de publipostage</typeparam>
-public abstract class BasePublipostage<TEntity> : UIComplientObject, IBasePublipostage
+public abstract class BasePublipostage<TEntity> : UIComplientObject, IBasePublipostage, ICapaciteEdition
     where TEntity : DataEntity
 {
     /// <summary>
@@ -1707,9 +1707,7 @@ ERR:
                             }
                         }
 
-                        // The path is built with a backslash separator, so it follows the Windows
-                        // layout.
-                        var file = _fileSystem.FileInfo.New("{0}\\{1}".ToFormatInvariant(folder.FullName, saveFileName));
+                        var file = _fileSystem.FileInfo.New(_fileSystem.Path.Combine(folder.FullName, saveFileName));
                         foreach (var group in Groups.Values)
                         {
                             // Every group saves to the same file object, so each group's output

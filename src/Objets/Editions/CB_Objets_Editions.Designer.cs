@@ -607,7 +607,7 @@ namespace GallaTor.Objets.Editions {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à L&apos;élément {0} n&apos;est pas valide pour des raisons {1}..
+        ///   Recherche une chaîne localisée semblable à L&apos;élément {0} n&apos;est pas valide.
         /// </summary>
         internal static string BasePublipostage_InternalAjouterElement_ElementNonValide_Message {
             get {
