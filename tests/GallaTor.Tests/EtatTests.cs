@@ -7,19 +7,12 @@ namespace GallaTor.Tests;
 /// <summary>
 /// Jobs 1 à 4 : un état en PDF, à l'imprimante, en aperçu et en plusieurs documents.
 /// </summary>
-public sealed class EtatTests : IDisposable
+public sealed class EtatTests : TestAvecDossier
 {
-    private readonly string _dossier = Directory.CreateTempSubdirectory("gallator").FullName;
-
-    public void Dispose()
-    {
-        Directory.Delete(_dossier, true);
-    }
-
     [Fact]
     public void ImprimerPdf_EcritUnePageParPageDeLEtat()
     {
-        var fichier = Path.Combine(_dossier, "etat.pdf");
+        var fichier = Path.Combine(Dossier, "etat.pdf");
         using var etat = new EtatDeTest(Environnement.Services(), nombrePages: 3);
 
         etat.ImprimerPdf(fichier);
@@ -32,8 +25,8 @@ public sealed class EtatTests : IDisposable
     [Fact]
     public void ImprimerPdf_NEcritRienSansPageOuSansDonneesValides()
     {
-        var sansPage = Path.Combine(_dossier, "vide.pdf");
-        var invalide = Path.Combine(_dossier, "invalide.pdf");
+        var sansPage = Path.Combine(Dossier, "vide.pdf");
+        var invalide = Path.Combine(Dossier, "invalide.pdf");
 
         using (var etat = new EtatDeTest(Environnement.Services(), nombrePages: 0))
         {
@@ -53,14 +46,14 @@ public sealed class EtatTests : IDisposable
     public void Imprimer_ApresUnPdf_EnvoieChaqueCopieALImprimante()
     {
         using var etat = new EtatDeTest(Environnement.Services(), nombrePages: 2, nombreCopies: 2);
-        etat.ImprimerPdf(Path.Combine(_dossier, "avant.pdf"));
+        etat.ImprimerPdf(Path.Combine(Dossier, "avant.pdf"));
         etat.PagesDessinees.Clear();
         var travaux = Environnement.TravauxImprimes();
 
         etat.Imprimer();
 
         Assert.Equal(Enumerable.Repeat(EtatPrintType.Gdi, 4), etat.PagesDessinees);
-        Assert.Equal(travaux + 2, Environnement.AttendreTravaux(travaux + 2));
+        Assert.Equal(travaux + 2, Environnement.TravauxImprimes());
     }
 
     [Fact]

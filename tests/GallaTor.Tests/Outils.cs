@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using GallaTor.Hosting;
 using GallaTor.Stubs;
@@ -32,24 +33,24 @@ internal static class Environnement
     }
 
     /// <summary>
-    /// Nombre de fichiers écrits par l'imprimante dans ~/PDF.
+    /// Nombre de fichiers écrits par l'imprimante dans ~/PDF, une fois sa file vidée.
     /// </summary>
     public static int TravauxImprimes()
     {
+        for (var essai = 0; essai < 120 && TravauxEnAttente(); essai++)
+        {
+            Thread.Sleep(500);
+        }
         var dossier = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
         return Directory.Exists(dossier) ? Directory.GetFiles(dossier, "*.pdf").Length : 0;
     }
 
-    /// <summary>
-    /// Attend que ~/PDF compte au moins <paramref name="attendus"/> fichiers.
-    /// </summary>
-    public static int AttendreTravaux(int attendus)
+    private static bool TravauxEnAttente()
     {
-        for (var essai = 0; essai < 120 && TravauxImprimes() < attendus; essai++)
-        {
-            Thread.Sleep(500);
-        }
-        return TravauxImprimes();
+        using var lpstat = Process.Start(new ProcessStartInfo("lpstat", ["-o", Imprimante]) { RedirectStandardOutput = true });
+        var sortie = lpstat.StandardOutput.ReadToEnd();
+        lpstat.WaitForExit();
+        return sortie.Trim().Length > 0;
     }
 }
 
@@ -73,5 +74,36 @@ internal sealed class SortieConsole : IDisposable
     public void Dispose()
     {
         Console.SetOut(_precedente);
+    }
+}
+
+/// <summary>
+/// Vérifications communes.
+/// </summary>
+internal static class Verifie
+{
+    /// <summary>
+    /// Les messages écrits sur la console, dans l'ordre, chacun en fin de sa ligne.
+    /// </summary>
+    public static void Messages(SortieConsole console, params string[] messages)
+    {
+        Assert.Equal(messages.Length, console.Lignes.Length);
+        for (var index = 0; index < messages.Length; index++)
+        {
+            Assert.EndsWith(messages[index], console.Lignes[index]);
+        }
+    }
+}
+
+/// <summary>
+/// Test qui écrit ses fichiers dans un dossier temporaire à lui.
+/// </summary>
+public abstract class TestAvecDossier : IDisposable
+{
+    protected string Dossier { get; } = Directory.CreateTempSubdirectory("gallator").FullName;
+
+    public void Dispose()
+    {
+        Directory.Delete(Dossier, true);
     }
 }
