@@ -74,16 +74,17 @@ public sealed class PublipostageTests : TestAvecDossier
     }
 
     [Fact]
-    public void Print_DocumentDecocheNonImprime()
+    public void Print_DocumentDecocheNonImprimeEtSansHistoriqueSiOnNeLeDemandePas()
     {
         Documents = ["Courrier", "Annexe"];
         _formulaire.DocumentEcarte = "Annexe";
         _publipostage.RechercheMasse(Clients("C1", "C2"));
         _publipostage.SelectAll();
 
-        _publipostage.Print();
+        _publipostage.Print(false);
 
         Assert.Equal(["Courrier", "Courrier"], _documentsImprimes);
+        Assert.Empty(HistoriquesEnregistres);
     }
 
     [Fact]
