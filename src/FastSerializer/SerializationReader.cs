@@ -91,12 +91,8 @@ public sealed class SerializationReader
                 return collection;
             case SerializedType.Int32:
                 return ReadOptimizedInt32();
-            case SerializedType.Int64:
-                return _reader.ReadInt64();
             case SerializedType.String:
                 return _reader.ReadString();
-            case SerializedType.Guid:
-                return new Guid(_reader.ReadBytes(16));
             default:
                 throw new SerializationException();
         }

@@ -86,7 +86,7 @@ public sealed class SerializationWriter
 
     /// <summary>
     /// Ecrit null, un <see cref="SerializableObject"/> (son type puis ses données), une collection
-    /// de tels objets ou une valeur simple (entier, chaîne, Guid).
+    /// de tels objets ou une valeur simple (entier, chaîne).
     /// </summary>
     public void WriteObject(object value)
     {
@@ -115,17 +115,9 @@ public sealed class SerializationWriter
                 Write((byte)SerializedType.Int32);
                 WriteOptimized(entier);
                 break;
-            case long entierLong:
-                Write((byte)SerializedType.Int64);
-                _writer.Write(entierLong);
-                break;
             case string chaine:
                 Write((byte)SerializedType.String);
                 _writer.Write(chaine);
-                break;
-            case Guid guid:
-                Write((byte)SerializedType.Guid);
-                _writer.Write(guid.ToByteArray());
                 break;
             default:
                 throw new NotSupportedException(value.GetType().FullName);
@@ -144,7 +136,5 @@ internal enum SerializedType : byte
     SerializableObject = 1,
     Collection = 2,
     Int32 = 3,
-    Int64 = 4,
-    String = 5,
-    Guid = 6
+    String = 4
 }
