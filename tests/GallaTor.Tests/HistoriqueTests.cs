@@ -134,7 +134,8 @@ public sealed class HistoriqueTests
         Assert.True(new LienTest(3, 5).Validate());
         Assert.False(new LienTest(3, 0).Validate());
         Assert.False(new LienTest(0, 5).Validate());
-        Assert.True((bool)(new LienTest(3, 5) == new LienTest(3, 5)));
+        Assert.True(new LienTest(3, 5) == new LienTest(3, 5));
+        Assert.True(new LienTest(3, 5) != new LienTest(5, 3));
         Assert.False(new LienTest(3, 5).Equals(new LienTest(5, 3)));
     }
 }

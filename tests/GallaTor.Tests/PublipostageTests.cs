@@ -137,13 +137,13 @@ public sealed class PublipostageTests : TestAvecDossier
     [Fact]
     public void SaveAsPdfFile_UnFichierParEntiteDansLeDossier()
     {
-        _publipostage.RechercheMasse(Clients("C1", "C2"));
+        _publipostage.RechercheMasse(Clients("C1", "C2", "C1"));
         _publipostage.SelectAll();
 
         _publipostage.SaveAsPdfFile(new DirectoryInfo(Dossier));
 
-        Assert.Equal(["Client C1.pdf", "Client C2.pdf"], Directory.GetFiles(Dossier).Select(Path.GetFileName).Order());
-        Assert.Equal(2, HistoriquesEnregistres.Count());
+        Assert.Equal(["Client C1 (2).pdf", "Client C1.pdf", "Client C2.pdf"], Directory.GetFiles(Dossier).Select(Path.GetFileName).Order());
+        Assert.Equal(3, HistoriquesEnregistres.Count());
     }
 
     [Fact]

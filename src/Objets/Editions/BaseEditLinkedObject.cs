@@ -73,17 +73,16 @@ namespace GallaTor.Objets.Editions
         #region Opérateurs
 
         /// <summary>
-        /// These operators return object, not bool, so a result used in an if statement needs a
-        /// cast.
+        /// These operators compare two linked objects with <see cref="Equals(object)"/>.
         /// </summary>
-        public static object operator !=(BaseEditLinkedObject obj1, BaseEditLinkedObject obj2)
+        public static bool operator !=(BaseEditLinkedObject obj1, BaseEditLinkedObject obj2)
         {
             // The static Equals handles nulls on either side before calling the override, so two
             // nulls compare equal.
             return !Equals(obj1, obj2);
         }
 
-        public static object operator ==(BaseEditLinkedObject obj1, BaseEditLinkedObject obj2)
+        public static bool operator ==(BaseEditLinkedObject obj1, BaseEditLinkedObject obj2)
         {
             return Equals(obj1, obj2);
         }

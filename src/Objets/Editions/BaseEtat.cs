@@ -422,16 +422,10 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 				TxtAlignBottomLeft?.Dispose();
 				TxtAlignBottomCenter?.Dispose();
 				TxtAlignBottomRight?.Dispose();
-				// The PrintDocument handlers are removed and the document disposed only when a PDF
-				// graphics context was created. After GDI-only use the document is not disposed
-				// here.
-				if (_pdfGraphics is not null)
-				{
-					Document.BeginPrint -= DocumentBeginPrint;
-					Document.PrintPage -= DocumentPrintPage;
-					Document.EndPrint -= DocumentEndPrint;
-					Document.Dispose();
-				}
+				Document.BeginPrint -= DocumentBeginPrint;
+				Document.PrintPage -= DocumentPrintPage;
+				Document.EndPrint -= DocumentEndPrint;
+				Document.Dispose();
 				_pdfDocument?.Dispose();
 			}
 		}
@@ -3300,6 +3294,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 					pdfPage.Orientation = PdfSharp.PageOrientation.Portrait;
 					pdfPage.MediaBox = new PdfRectangle(e.PageBounds.ToXRect(_pHelper.DpiResolution));
 				}
+				_pdfGraphics?.Dispose();
 				_pdfGraphics = XGraphics.FromPdfPage(pdfPage);
 				break;
 			}

@@ -999,8 +999,8 @@ ERR:
                     int nbProcessed = 0;
                     NombreElementPrinted = 0;
                     NombreElementProcessed = 0;
-                    // The queue is filled only to size the progress bar. Only the single document
-                    // described by edit is reprinted below.
+                    // Only the single document described by edit is reprinted below, so the
+                    // progress bar counts one.
                     var tItemsToProcess = new Queue<TEntity>(Items.SelectedItems);
 
                     IsPrinting = true;
@@ -1012,7 +1012,7 @@ ERR:
                     }
                     else
                     {
-                        ParentProgressBarInitialize(tItemsToProcess.Count);
+                        ParentProgressBarInitialize(1);
                     }
 
                     int nbDocumentsProcessed = 0;
@@ -1674,6 +1674,7 @@ ERR:
                 NombreElementPrinted = 0;
                 NombreElementProcessed = 0;
                 var tItemsToProcess = new Queue<TEntity>(Items.SelectedItems);
+                var tFileNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
                 IsPrinting = true;
                 OnPrintStarted(EventArgs.Empty);
@@ -1694,9 +1695,13 @@ ERR:
                     {
                         int nbDocumentsProcessed = 0;
                         // The file name is SaveFileName plus ".pdf". For an entity whose
-                        // SaveFileName returns "A12", the file is "A12.pdf". Two entities with the
-                        // same name write to the same path.
+                        // SaveFileName returns "A12", the file is "A12.pdf". A second entity with
+                        // the same name in this run gets "A12 (2).pdf", and so on.
                         string saveFileName = "{0}.pdf".ToFormatInvariant(SaveFileName(entity));
+                        for (int rang = 2; !tFileNames.Add(saveFileName); rang++)
+                        {
+                            saveFileName = "{0} ({1}).pdf".ToFormatInvariant(SaveFileName(entity), rang);
+                        }
                         var message = CB_Objets_Editions.BasePublipostage_InternalSaveAsPdfFile_SauvegardeEnCours.ToFormatInvariant(saveFileName);
                         ParentStatusSetInfo(FormIcons.Imprime, message);
                         foreach (var group in Groups.Values)
