@@ -295,9 +295,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	/// <returns>The position of the Y axis on the table bottom</returns>
 	protected float PrintTableau(PointF topLeft, int nbLignes, int nbColonnes, float hLigne, float lColonne)
 	{
-		float yTop;
-
-		yTop = topLeft.Y;
+		var yTop = topLeft.Y;
 
 		// Zones grisées
 		FillRectangle(Brushes.LightGray, topLeft.X + lColonne, yTop, lColonne * (nbColonnes - 1), hLigne);
@@ -372,16 +370,16 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 		ArgumentNullException.ThrowIfNull(e);
 		var l = e.MarginBounds.Width;
 		var h = e.MarginBounds.Height;
-		const string fle = "Arial";
-		const float flt = 8;
-		var fs = FontStyle.Italic;
+		const string fontName = "Arial";
+		const float fontSize = 8;
+		var fontStyle = FontStyle.Italic;
 		// The overflow hook is a notification only. The footer still prints the number, for
 		// example "5 / 4".
 		if (currentPage > TotalPages)
 		{
 			OnPageNumberingOverflow(new EtatPageNumberingOverflowEventArgs(currentPage, TotalPages));
 		}
-		using (var font = new Font(fle, flt, fs, GraphicsUnit.Point))
+		using (var font = new Font(fontName, fontSize, fontStyle, GraphicsUnit.Point))
 		{
 			// The footer band is the bottom HauteurPiedPage of the margin area. Both texts share
 			// this rectangle and are bottom-aligned to opposite sides.
@@ -397,8 +395,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	/// <returns>The full method name</returns>
 	private string GiveFullMethodName([CallerMemberName] string callerMemberName = "")
 	{
-		var type = GetType();
-		return type.FullName + "." + callerMemberName + "()";
+		return GetType().FullName + "." + callerMemberName + "()";
 	}
 
 	#endregion
@@ -1071,11 +1068,9 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 
 	protected void DrawIcon(Icon icon, int xCoord, int yCoord)
 	{
-		Point pt;
-
 		// The point is converted before the print type is checked, so the PDF branch throws only
 		// after this conversion.
-		pt = _pHelper.GdiConvert(new Point(xCoord, yCoord));
+		var pt = _pHelper.GdiConvert(new Point(xCoord, yCoord));
 		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
@@ -1155,10 +1150,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, Point point)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1215,10 +1207,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, PointF point)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1248,10 +1237,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, Rectangle rect)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1281,10 +1267,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, RectangleF rect)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1377,10 +1360,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, Rectangle destRect, Rectangle srcRect, GraphicsUnit srcUnit)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1410,10 +1390,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, RectangleF destRect, RectangleF srcRect, GraphicsUnit srcUnit)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1474,10 +1451,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, int xCoord, int yCoord, Rectangle srcRect, GraphicsUnit srcUnit)
 	{
 		var pt = _pHelper.GdiConvert(new Point(xCoord, yCoord));
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1508,10 +1482,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	protected void DrawImage(Image image, int xCoord, int yCoord, int width, int height)
 	{
 		ArgumentNullException.ThrowIfNull(image);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -1984,7 +1955,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 		var tf = new PdfSharp.Drawing.Layout.XTextFormatter(_pdfGraphics);
 		// The measurement uses the GDI Graphics of the current page, so it is only valid during a
 		// PrintPage event.
-		var OriginalSize = PdfMeasureString(text, font, layoutRectangle.Width, format);
+		var originalSize = PdfMeasureString(text, font, layoutRectangle.Width, format);
 
 		// alignment horizontal
 		switch (format.Alignment)
@@ -2016,9 +1987,9 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 		var yPosition = layoutRectangle.Y;
 		// Vertical alignment is applied only when the measured text fits the rectangle.
 		// Overflowing text is always placed at the top.
-		if (!(OriginalSize.Height >= layoutRectangle.Height))
+		if (!(originalSize.Height >= layoutRectangle.Height))
 		{
-			var freeSpace = layoutRectangle.Height - OriginalSize.Height;
+			var freeSpace = layoutRectangle.Height - originalSize.Height;
 			if (format.LineAlignment == StringAlignment.Center)
 			{
 				// For example, a 40-unit rectangle holding text 10 units high leaves 30 free, so
@@ -2088,10 +2059,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	{
 		ArgumentNullException.ThrowIfNull(font);
 		ArgumentNullException.ThrowIfNull(brush);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -2150,10 +2118,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 		ArgumentNullException.ThrowIfNull(font);
 		ArgumentNullException.ThrowIfNull(brush);
 		ArgumentNullException.ThrowIfNull(format);
-		EtatPrintType e;
-
-		e = PrintType;
-		switch (e)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -3258,11 +3223,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 	{
 		ArgumentNullException.ThrowIfNull(e);
 		ArgumentNullException.ThrowIfNull(e.Graphics);
-		EtatPrintType pt;
-		EtatPrintPageEventArgs p;
-
-		pt = PrintType;
-		switch (pt)
+		switch (PrintType)
 		{
 			case EtatPrintType.Gdi:
 			{
@@ -3307,7 +3268,7 @@ public abstract class BaseEtat : UIComplientObject, IDisposable
 				throw new InvalidOperationException(CB_Objets_Editions.BaseEtat_EtatPrintType_InvalidOperationException.ToFormatInvariant(PrintType, GiveFullMethodName("DocumentPrintPage")));
 			}
 		}
-		p = new EtatPrintPageEventArgs(e, PrintType);
+		var p = new EtatPrintPageEventArgs(e, PrintType);
 		var noPage = false;
 		// The total page count is computed only once, on the first page of each print run.
 		// DocumentBeginPrint resets CurrentPageNumber to 0 before every run.
