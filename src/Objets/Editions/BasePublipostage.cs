@@ -282,7 +282,7 @@ public abstract class BasePublipostage<TEntity> : UIComplientObject, IBasePublip
     public int NombreTotalSelectionne => Items.NombreTotalSelectionne;
 
     ///<inheritdoc/>
-    public IEntityCollection UntypdedRelanceItems => _relanceItems;
+    public IEntityCollection UntypedRelanceItems => _relanceItems;
 
     ///<inheritdoc/>
     public IEntityCollection UntypedAttenteReponseItems => _attenteReponseItems;
@@ -1201,9 +1201,9 @@ NEXT:
     /// Verifie si l'interface est implemente
     /// </summary>
     /// <param name="tInterface">Une interface</param>
-    /// <param name="skipAmbiguousMatchExeption">TRUE pour ignorer l'exception AmbiguousMatchException, FALSE pour la lancer si elle est detectee</param>
+    /// <param name="skipAmbiguousMatchException">TRUE pour ignorer l'exception AmbiguousMatchException, FALSE pour la lancer si elle est detectee</param>
     /// <returns>TRUE si l'interface est implementee ou FALSE sinon</returns>
-    protected bool CheckInterface(Type tInterface, bool skipAmbiguousMatchExeption)
+    protected bool CheckInterface(Type tInterface, bool skipAmbiguousMatchException)
     {
         ArgumentNullException.ThrowIfNull(tInterface, nameof(tInterface));
 
@@ -1221,7 +1221,7 @@ NEXT:
         }
         catch (AmbiguousMatchException ambMatchExc)
         {
-            if (skipAmbiguousMatchExeption)
+            if (skipAmbiguousMatchException)
             {
                 // When ambiguity is tolerated, several interfaces with that name count as
                 // implemented.

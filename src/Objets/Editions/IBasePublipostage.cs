@@ -17,7 +17,7 @@ namespace GallaTor.Objets.Editions
         /// <summary>
         /// The member name is spelled as it stands here; implementers must match it exactly.
         /// </summary>
-        IEntityCollection UntypdedRelanceItems { get; }
+        IEntityCollection UntypedRelanceItems { get; }
 
         IEntityCollection UntypedAttenteReponseItems { get; }
 

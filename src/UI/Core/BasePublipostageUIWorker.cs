@@ -53,7 +53,7 @@ public abstract class BasePublipostageUIWorker
     /// Ex : Pour remplacer "EditLastName" par "EditLastName + ' ' + EditFirstName".
     /// </summary>
     /// <returns>Le contenu de l'onglet.</returns>
-    protected IEntityCollection InternalRelanceItems => this.Publipostage?.UntypdedRelanceItems;
+    protected IEntityCollection InternalRelanceItems => this.Publipostage?.UntypedRelanceItems;
     /// <summary>
     /// Collection non typée des datas se trouvant dans l'onglet Masse
     /// Peut-être utile si un modèle d'édition valorise les données d'une colonne
