@@ -40,7 +40,7 @@ namespace GallaTor.Extensions
             ArgumentNullException.ThrowIfNull(value);
 
             List<XPoint> objRetour = [];
-            for (int i = 0, loopTo = value.Length - 1; i <= loopTo; i++)
+            for (int i = 0; i < value.Length; i++)
                 objRetour.Add(ToXPoint(value[i], dpiResolution));
             return objRetour.ToArray();
         }
@@ -50,7 +50,7 @@ namespace GallaTor.Extensions
             ArgumentNullException.ThrowIfNull(value);
 
             List<XPoint> objRetour = [];
-            for (int i = 0, loopTo = value.Length - 1; i <= loopTo; i++)
+            for (int i = 0; i < value.Length; i++)
                 objRetour.Add(ToXPoint(value[i], dpiResolution));
             return objRetour.ToArray();
         }

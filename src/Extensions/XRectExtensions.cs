@@ -37,7 +37,7 @@ namespace GallaTor.Extensions
             ArgumentNullException.ThrowIfNull(value);
 
             List<XRect> objRetour = [];
-            for (int i = 0, loopTo = value.Length - 1; i <= loopTo; i++)
+            for (int i = 0; i < value.Length; i++)
                 objRetour.Add(ToXRect(value[i], dpiResolution));
             return objRetour.ToArray();
         }
@@ -61,7 +61,7 @@ namespace GallaTor.Extensions
             ArgumentNullException.ThrowIfNull(value);
 
             List<XRect> objRetour = [];
-            for (int i = 0, loopTo = value.Length - 1; i <= loopTo; i++)
+            for (int i = 0; i < value.Length; i++)
                 objRetour.Add(ToXRect(value[i], dpiResolution));
             return objRetour.ToArray();
         }

@@ -14,9 +14,9 @@ namespace GallaTor.Extensions
         {
             ArgumentNullException.ThrowIfNull(br);
 
-            if (br is System.Drawing.SolidBrush SolidBr)
+            if (br is System.Drawing.SolidBrush solidBrush)
             {
-                return new XSolidBrush(SolidBr.Color.ToXColor());
+                return new XSolidBrush(solidBrush.Color.ToXColor());
             }
             else
             {

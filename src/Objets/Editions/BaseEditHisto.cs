@@ -227,7 +227,7 @@ public abstract class BaseEditHisto : UpdatableDataEntity,
             // Returns false when the entry's own Delete fails. In that case no change notification
             // is raised.
             if (existing is not null &&
-                ((IUpdatableDataEntity)existing).Delete())
+                existing.Delete())
             {
                 OnPropertyChanged(nameof(this.Suivis));
                 return true;
@@ -287,9 +287,9 @@ public abstract class BaseEditHisto : UpdatableDataEntity,
             return;
         }
 
-        // A zero mode value counts as unset. The default constructor sets Ponctuelle, so this
+        // NonDefini, the zero value, counts as unset. The default constructor sets Ponctuelle, so this
         // check catches rows or streams that carry 0.
-        if ((int)this._modeEdition == 0)
+        if (this._modeEdition == ModeEdition.NonDefini)
         {
             PromptUser.MessageWarning(CB_Objets_Editions.BaseEditHisto_OnValidating_SaisieIncomplete,
                                       CB_Objets_Editions.BaseEditHisto_OnValidating_ModeEdition);

@@ -528,14 +528,14 @@ namespace GallaTor.Objets.Editions
 
             // -1 means "no follow-up list", which makes the upper bound -2 so every rank fails the
             // range check.
-            Int32 revs = -1;
+            Int32 nbSuivis = -1;
             if (editHisto.Suivis != null)
             {
-                revs = editHisto.Suivis.Count;
+                nbSuivis = editHisto.Suivis.Count;
             }
             // The rank is a byte, so rang < 0 is never true; only the upper bound matters. For
             // example, with 3 follow-ups the valid ranks are 0 to 2.
-            if ((rang < 0) | (rang > (revs - 1)))
+            if ((rang < 0) | (rang > (nbSuivis - 1)))
             {
                 throw new InvalidOperationException(GallaTor.Objets.Editions.CB_Objets_Editions.BaseEditHistoView_CreateView_RangExceptionMessage);
             }

@@ -85,7 +85,7 @@ public abstract class BaseEtatDocument<TEntity>(IServiceProvider services, int n
             {
                 // Runs NombreExemplaires times, from 1 to NombreExemplaires inclusive; zero or a
                 // negative count prints nothing yet still marks the document Printed.
-                for (int i = 1, loopTo = NombreExemplaires; i <= loopTo; i++)
+                for (int i = 1; i <= NombreExemplaires; i++)
                 {
                     // With printing disabled in settings nothing reaches the printer, but the
                     // DocumentPrint event still fires and the state still becomes Printed, so

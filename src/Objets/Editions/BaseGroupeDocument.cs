@@ -66,20 +66,20 @@ public abstract class BaseGroupeDocument<TEntity> : ICapaciteGroupeDocument wher
     {
         get
         {
-            var UserCheckElements = new UserCheckElementCollection();
+            var userCheckElements = new UserCheckElementCollection();
 
             // si pas de docs, on renvoi un ensemble vide
             if ((Documents == null) || Documents.Count == 0)
             {
-                return UserCheckElements;
+                return userCheckElements;
             }
 
             foreach (BaseDocument<TEntity> doc in Documents.Values)
             {
-                UserCheckElements.Add(doc.DocumentId, doc.Description);
+                userCheckElements.Add(doc.DocumentId, doc.Description);
             }
 
-            return UserCheckElements;
+            return userCheckElements;
         }
     }
 
@@ -341,15 +341,13 @@ public abstract class BaseGroupeDocument<TEntity> : ICapaciteGroupeDocument wher
     /// </summary>
     private bool TransformSuivi(bool suivi)
     {
-        var res = ComportementSuivi switch
+        return ComportementSuivi switch
         {
             SuiviBehaviour.ForceFalse => false,
             SuiviBehaviour.ForceTrue => true,
             SuiviBehaviour.SelonChoixUtilisateur => suivi,
             _ => suivi
         };
-
-        return res;
     }
 
     #endregion

@@ -153,11 +153,7 @@ public abstract class BasePublipostage<TEntity> : UIComplientObject, IBasePublip
             }
 
             // TRUE when at least one group leaves follow-up to the user.
-            var result = Groups.Values
-                .Where(gr => gr.ComportementSuivi == SuiviBehaviour.SelonChoixUtilisateur)
-                .Select(gr => gr.GroupId);
-
-            return result.Any();
+            return Groups.Values.Any(gr => gr.ComportementSuivi == SuiviBehaviour.SelonChoixUtilisateur);
         }
     }
 
@@ -1265,7 +1261,7 @@ NEXT:
         }
         else
         {
-            var liste2 = new List<Guid>();
+            var groupesVides = new List<Guid>();
             // Every unchecked id is removed from every group, because an element id may belong to
             // any group. TryRemoveDocument is expected to ignore ids the group does not hold.
             foreach (var group in Groups.Values)
@@ -1282,12 +1278,12 @@ NEXT:
                 // the enumeration.
                 if (group.NombreDocuments == 0)
                 {
-                    liste2.Add(group.GroupId);
+                    groupesVides.Add(group.GroupId);
                 }
             }
-            if (liste2.Count > 0)
+            if (groupesVides.Count > 0)
             {
-                foreach (var id in liste2)
+                foreach (var id in groupesVides)
                 {
                     Groups.Remove(id);
                 }
