@@ -56,7 +56,7 @@ public sealed class WorkerTest(IServiceProvider services) : BasePublipostageUIWo
 }
 
 /// <summary>
-/// Jobs 12 et 16 : le catalogue des éditions et le travailleur de formulaire.
+/// Le catalogue des éditions et le travailleur de formulaire.
 /// </summary>
 public sealed class CatalogueTests
 {

@@ -5,7 +5,7 @@ using GallaTor.Extensions;
 namespace GallaTor.Tests;
 
 /// <summary>
-/// Job 17 : conversions de pixels en points et de GDI vers PDFsharp.
+/// Conversions de pixels en points et de GDI vers PDFsharp.
 /// </summary>
 public sealed class ConversionTests
 {

@@ -5,7 +5,7 @@ using R = GallaTor.Objets.Editions.CB_Objets_Editions;
 namespace GallaTor.Tests;
 
 /// <summary>
-/// Job 5 : cycle de vie d'un document d'état mené par son groupe.
+/// Cycle de vie d'un document d'état mené par son groupe.
 /// </summary>
 public sealed class DocumentTests : TestAvecDossier
 {

@@ -5,7 +5,7 @@ using PdfSharp.Pdf.IO;
 namespace GallaTor.Tests;
 
 /// <summary>
-/// Jobs 1 à 4 : un état en PDF, à l'imprimante, en aperçu et en plusieurs documents.
+/// Un état en PDF, à l'imprimante, en aperçu et en plusieurs documents.
 /// </summary>
 public sealed class EtatTests : TestAvecDossier
 {

@@ -4,7 +4,7 @@ using R = GallaTor.Objets.Editions.CB_Objets_Editions;
 namespace GallaTor.Tests;
 
 /// <summary>
-/// Job 13 : historiques d'édition, suivis, vues et objets liés.
+/// Historiques d'édition, suivis, vues et objets liés.
 /// </summary>
 public sealed class HistoriqueTests
 {

@@ -23,7 +23,7 @@ public sealed class DictionnaireModelesTest(IEnumerable<BaseModeleEdition> model
 public sealed class CollectionModelesTest(IEnumerable<BaseModeleEdition> modeles) : BaseModeleEditionCollection<BaseModeleEdition>(modeles);
 
 /// <summary>
-/// Jobs 14 et 15 : description des modèles et sérialisation des objets d'édition.
+/// Description des modèles et sérialisation des objets d'édition.
 /// </summary>
 public sealed class ModeleTests
 {

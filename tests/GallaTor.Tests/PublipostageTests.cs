@@ -4,7 +4,7 @@ using R = GallaTor.Objets.Editions.CB_Objets_Editions;
 namespace GallaTor.Tests;
 
 /// <summary>
-/// Jobs 6 à 11 : publipostage imprimé, règles de sa liste, export PDF, relances, rééditions et
+/// Publipostage imprimé, règles de sa liste, export PDF, relances, rééditions et
 /// réponses.
 /// </summary>
 public sealed class PublipostageTests : TestAvecDossier
