@@ -287,8 +287,8 @@ public abstract class BaseEditHisto : UpdatableDataEntity,
             return;
         }
 
-        // NonDefini, the zero value, counts as unset. The default constructor sets Ponctuelle, so this
-        // check catches rows or streams that carry 0.
+        // NonDefini, the zero value, counts as unset. The default constructor sets Ponctuelle,
+        // so this check catches rows or streams that carry 0.
         if (this._modeEdition == ModeEdition.NonDefini)
         {
             PromptUser.MessageWarning(CB_Objets_Editions.BaseEditHisto_OnValidating_SaisieIncomplete,
